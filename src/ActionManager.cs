@@ -76,7 +76,6 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
     screen,
     musicFile,
         img_musicCircle,
-    keyboardKeys,
         img_pass,
     paperFile,
     pcLeftZone,
@@ -89,7 +88,6 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
     magnet,
     sofaPaper,
     sofaLeftBoxZone,
-    pieceHollows,
     sofaRightBoxZone,
     sofaKey,
     kinkoLock,
@@ -102,11 +100,9 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
     doorLockZone,
     doorLock,
     bookBoxHollow,
-    books,
     magnetHollow,
     musicStandZone,
     pianoKeyboardZone,
-    pianoKey,
     dropKey,
     underCockpitZone,
     underPortZone,
@@ -116,8 +112,6 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
     remocon,
     btnBoxZone,
     btnBox,
-    numberbtns,
-    volumeSwitch,
     enterStair,
     heliFrontZone,
     controlPanelLeftZone,
@@ -136,6 +130,7 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
         img_flyingHeriShadow,
         img_flyingHeriCoverWall,
     touchItemBattery;
+    GameObject[] keyboardKeys, pieceHollows, books, pianoKey, numberbtns, volumeSwitch;
 
     // 操作状態
     int propellerNo;
