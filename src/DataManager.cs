@@ -74,9 +74,10 @@ public class DataManager : SingletonMonoBehaviour<DataManager> {
 		switch (_chapter) {
 		case 1:
 			// Wipes all progress except language, hint collection and cleared chapter before
-			// setting the chapter, so a fresh chapter 1 starts with only those three kept.
+			// setting the chapter. A new game starts at chapter 0, the tutorial manual, which
+			// then moves on to chapter 1.
 			DeleteAllData ();
-			SingletonMonoBehaviour<DataManager>.Instance ["PlayingChapter"] = 1;
+			SingletonMonoBehaviour<DataManager>.Instance ["PlayingChapter"] = 0;
 			break;
 		case 2:
 			// チャプター2開始時の状態を設定

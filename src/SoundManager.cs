@@ -132,11 +132,11 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager> {
 	public IEnumerator FadeOutChangeBGM(AudioClip nextClip){
 		while (audioBGM.volume > 0) {
 			// Volume drops 0.3 per second, so a fade from full volume takes about 3.3 seconds. The
-			// next clip then starts at volume 0 and stays silent until the volume is raised
-			// elsewhere.
+			// next clip then starts at full volume.
 			audioBGM.volume -= Time.deltaTime * 0.3f;
 			if (audioBGM.volume <= 0) {
 				audioBGM.Stop ();
+				audioBGM.volume = 1;
 				this.PlayBGM (nextClip);
 				break;
 			}
@@ -170,12 +170,12 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager> {
 		float time = 0f;
 		while( time <= _time )
 		{
-			// Unlike FadeBGM, there is no final assignment after the loop, so the volume can stop
-			// just short of _to.
+			// Like FadeBGM, the volume is set once after the loop so that it ends exactly on _to.
 			audioBGM.volume = Mathf.Lerp(startVol, _to, time / _time);
 			time += Time.unscaledDeltaTime;
 			yield return null;
 		}
+		audioBGM.volume = _to;
 		yield break;
 	}
 
