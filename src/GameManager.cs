@@ -221,7 +221,6 @@ public class GameManager : SingletonMonoBehaviour<GameManager> {
 
 	void OpenMenu (GameObject _unit) {
 		isMenuOpen = true;
-		menuPage = 0;
 		menuBase.transform.localPosition = Vector3.zero;
 		menuBase.SetActive (true);
 		pauseBase.SetActive (true);

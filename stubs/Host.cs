@@ -40,14 +40,11 @@ namespace EngineHost {
 
 		public static void Press (Vector2 point) {
 			Move (point);
-			Input.nextDown = Input.nextHeld = true;
+			Input.nextDown = true;
 		}
 		public static void Move (Vector2 point) { Input.nextPosition = Pixels (point); }
 		static Vector2 Pixels (Vector2 point) { return new Vector2 (point.x * 2f, Screen.height - point.y * 2f); }
-		public static void Release () {
-			Input.nextUp = true;
-			Input.nextHeld = false;
-		}
+		public static void Release () { Input.nextUp = true; }
 
 		/// <summary>Each gesture is followed by half a second of frames.</summary>
 		public static void Tap (Vector2 point) { Gesture (point, Vector2.zero, 0f); }

@@ -30,15 +30,13 @@ namespace UnityEngine {
 	/// <summary>The pointer as mouse button 0; the host presses, moves and releases it.</summary>
 	public static class Input {
 		internal static Vector2 nextPosition;
-		internal static bool nextHeld, nextDown, nextUp;
-		static bool held, down, up;
+		internal static bool nextDown, nextUp;
+		static bool down, up;
 		public static Vector3 mousePosition { get; private set; }
 		public static bool GetMouseButtonDown (int button) { return down; }
-		public static bool GetMouseButton (int button) { return held; }
 		public static bool GetMouseButtonUp (int button) { return up; }
 		internal static void NextFrame () {
 			mousePosition = nextPosition;
-			held = nextHeld;
 			down = nextDown;
 			up = nextUp;
 			nextDown = nextUp = false;
@@ -61,10 +59,10 @@ namespace UnityEngine {
 		public static bool HasKey (string key) { return values.ContainsKey (key); }
 		public static int GetInt (string key, int defaultValue = 0) { return values.TryGetValue (key, out object v) && v is int i ? i : defaultValue; }
 		public static string GetString (string key, string defaultValue = "") { return values.TryGetValue (key, out object v) && v is string s ? s : defaultValue; }
-		public static void SetInt (string key, int value) { values [key] = value; Save (); }
-		public static void SetString (string key, string value) { values [key] = value; Save (); }
-		public static void DeleteAll () { values.Clear (); Save (); }
-		public static void Save () {
+		public static void SetInt (string key, int value) { values [key] = value; Write (); }
+		public static void SetString (string key, string value) { values [key] = value; Write (); }
+		public static void DeleteAll () { values.Clear (); Write (); }
+		static void Write () {
 			if (file != null) File.WriteAllLines (file, values.Select (p => p.Key + "\t" + (p.Value is int ? "i" : "s") + "\t" + p.Value));
 		}
 	}

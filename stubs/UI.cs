@@ -8,8 +8,6 @@ using UnityEngine.UI;
 namespace UnityEngine {
 	public class CanvasGroup : Behaviour {
 		public float alpha = 1f;
-		public bool blocksRaycasts = true;
-		public bool interactable = true;
 	}
 }
 
@@ -54,7 +52,6 @@ namespace UnityEngine.EventSystems {
 			foreach (GameObject go in Runtime.DrawOrder ().Reverse ()) {
 				Image image = go.GetComponent<Image> ();
 				if (image == null || !image.enabled || !image.raycastTarget || !go.activeInHierarchy) continue;
-				if (go.GetComponentsInParents<CanvasGroup> ().Any (g => !g.blocksRaycasts)) continue;
 				image.rectTransform.ScreenRect (out Vector2 center, out Vector2 size);
 				Vector2 d = eventData.position - center;
 				if (Mathf.Abs (d.x) <= size.x / 2f && Mathf.Abs (d.y) <= size.y / 2f) {
@@ -69,16 +66,8 @@ namespace UnityEngine.EventSystems {
 			List<RaycastResult> hits = new List<RaycastResult> ();
 			RaycastAll (new PointerEventData (this) { position = Input.mousePosition }, hits);
 			Button button = hits.Select (h => h.gameObject.GetComponentInParent<Button> ()).FirstOrDefault ();
-			if (button != null && button.enabled && hits [0].gameObject.GetComponentsInParents<CanvasGroup> ().All (g => g.interactable)) {
+			if (button != null && button.enabled) {
 				button.onClick.Invoke ();
-			}
-		}
-	}
-
-	static class Parents {
-		internal static IEnumerable<T> GetComponentsInParents<T> (this GameObject go) {
-			for (Transform t = go.transform; t != null; t = t.parent) {
-				foreach (T found in t.gameObject.GetComponents<T> ()) yield return found;
 			}
 		}
 	}
