@@ -70,11 +70,18 @@ public class GameManager : SingletonMonoBehaviour<GameManager> {
 	public void ZoomOut () {
 		GameObject obj = currentViewObj;
 		if (ActionManager.Instance.isDownException (obj)) return;
-		TweenTo (obj, obj.GetComponent<ImageInfo> ().pos, obj.GetComponent<ImageInfo> ().scale);
+		TweenBack (obj);
 		obj.GetComponent<Image> ().color = touchColor;
-		ActionManager.Instance.ChangeActiveChildren (obj, false);
 		ActionManager.Instance.Down (obj.name);
 		currentViewObj = obj.transform.parent.gameObject;
+	}
+
+	/// <summary>
+	/// 元の位置と大きさへ戻し、子を隠す
+	/// </summary>
+	void TweenBack (GameObject _obj) {
+		TweenTo (_obj, _obj.GetComponent<ImageInfo> ().pos, _obj.GetComponent<ImageInfo> ().scale);
+		ActionManager.Instance.ChangeActiveChildren (_obj, false);
 	}
 
 	void TweenTo (GameObject _obj, Vector3 _pos, Vector3 _scale) {
@@ -157,8 +164,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager> {
 		if (ActionManager.Instance.isItemDownException (zoomItem)) return;
 		GameObject obj = zoomItem;
 		zoomItem = null;
-		TweenTo (obj, obj.GetComponent<ImageInfo> ().pos, obj.GetComponent<ImageInfo> ().scale);
-		ActionManager.Instance.ChangeActiveChildren (obj, false);
+		TweenBack (obj);
 		ActionManager.Instance.searchNo = 0;
 		SoundManager.Instance.PlaySE (SoundManager.Instance.SE_SearchOff);
 		ActionManager.Instance.ItemDown (obj);
