@@ -47,7 +47,12 @@ public class SystemManager : SingletonMonoBehaviour<SystemManager> {
 		}
 	}
 
+	/// <summary>
+	/// 始めに _from の色で表示してからフェードする
+	/// </summary>
 	public static IEnumerator FadeImage (Image _image, Color _from, Color _to, float _delay, float _time) {
+		_image.color = _from;
+		_image.gameObject.SetActive (true);
 		return Fade (_delay, _time, t => _image.color = Color.Lerp (_from, _to, t));
 	}
 

@@ -82,6 +82,7 @@ public class Room2Tests : GameTest {
 		Assert.Equal (GameManager.State.Finish, Game.state);
 		Host.Run (10f);
 		Assert.Equal ("escape", Sprite ("view1"));
+		Assert.True (Shown ("btnMenu") && Shown ("btnHint"));
 
 		string shared = Path.Combine (Application.temporaryCachePath, "escape.jpg");
 		File.Delete (shared);
