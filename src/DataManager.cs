@@ -155,13 +155,19 @@ public class DataManager : SingletonMonoBehaviour<DataManager> {
 
 	/// <summary>
 	/// The image is read through WWW because streamingAssetsPath may point inside the app package;
-	/// copying it to temporaryCachePath gives the share call a plain file path.
+	/// copying it to temporaryCachePath gives the share call a plain file path. If it can't be
+	/// read, the text and url are shared without an image.
 	/// </summary>
 	private IEnumerator Share(string text, string url, string streamAssetsImagePath){
 		WWW www = new WWW (streamAssetsImagePath);
 		yield return www;
 		string imagePath = Application.temporaryCachePath + "/escape.jpg";
-		System.IO.File.WriteAllBytes (imagePath, www.bytes);
+		if (string.IsNullOrEmpty (www.error)) {
+			System.IO.File.WriteAllBytes (imagePath, www.bytes);
+		} else {
+			imagePath = null;
+		}
+		www.Dispose ();
 		SocialConnector.SocialConnector.Share (text, url, imagePath);
 	}
 

@@ -103,9 +103,14 @@ namespace UnityEngine {
 		}
 	}
 
-	/// <summary>Reads a local file at once.</summary>
-	public class WWW {
+	/// <summary>Reads a local file at once; error is null unless the file can't be read.</summary>
+	public class WWW : IDisposable {
 		public byte[] bytes { get; }
-		public WWW (string url) { bytes = File.Exists (url) ? File.ReadAllBytes (url) : new byte[0]; }
+		public string error { get; }
+		public WWW (string url) {
+			bytes = File.Exists (url) ? File.ReadAllBytes (url) : new byte[0];
+			error = File.Exists (url) ? null : "Couldn't open file " + url;
+		}
+		public void Dispose () { }
 	}
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 namespace SocialConnector {
 	public static class SocialConnector {
 		public static void Share (string text, string url, string textureUrl) {
-			Debug.Log ("[share] " + text + " " + url + " image " + new FileInfo (textureUrl).Length + " bytes");
+			Debug.Log ("[share] " + text + " " + url + (textureUrl == null ? " no image" : " image " + new FileInfo (textureUrl).Length + " bytes"));
 		}
 	}
 }

@@ -87,6 +87,17 @@ public class Room2Tests : GameTest {
 		string shared = Path.Combine (Application.temporaryCachePath, "escape.jpg");
 		File.Delete (shared);
 		Tap ("btnShare");
-		Assert.Equal (File.ReadAllBytes (Path.Combine (Application.streamingAssetsPath, "escape.jpg")), File.ReadAllBytes (shared));
+		string asset = Path.Combine (Application.streamingAssetsPath, "escape.jpg");
+		Assert.Equal (File.ReadAllBytes (asset), File.ReadAllBytes (shared));
+
+		// An image that can't be loaded is not written as an empty file
+		File.Delete (shared);
+		File.Move (asset, asset + ".away");
+		try {
+			Tap ("btnShare");
+		} finally {
+			File.Move (asset + ".away", asset);
+		}
+		Assert.False (File.Exists (shared));
 	}
 }
