@@ -108,8 +108,12 @@ namespace UnityEngine {
 		public byte[] bytes { get; }
 		public string error { get; }
 		public WWW (string url) {
-			bytes = File.Exists (url) ? File.ReadAllBytes (url) : new byte[0];
-			error = File.Exists (url) ? null : "Couldn't open file " + url;
+			if (File.Exists (url)) {
+				bytes = File.ReadAllBytes (url);
+			} else {
+				bytes = new byte[0];
+				error = "Couldn't open file " + url;
+			}
 		}
 		public void Dispose () { }
 	}
