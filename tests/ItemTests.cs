@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job 5: selecting, zooming and using items on the zoomed one.
+/// Selecting, zooming and using items on the zoomed one.
 /// </summary>
 public class ItemTests : GameTest {
 	[Fact]

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 6, 7 and 8: the end of chapter 1, hints and ads.
+/// The end of chapter 1, hints and ads.
 /// </summary>
 public class MenuTests : GameTest {
 	static void FinishChapter1 () {

@@ -2,7 +2,7 @@ using EngineHost;
 using Xunit;
 
 /// <summary>
-/// Jobs 2 and 3: turning, zooming and the first room's puzzles.
+/// Turning, zooming and the first room's puzzles.
 /// </summary>
 public class Room1Tests : GameTest {
 	[Fact]

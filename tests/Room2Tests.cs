@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 4: the second room, the take-off and the ending.
+/// The second room, the take-off and the ending.
 /// </summary>
 public class Room2Tests : GameTest {
 	[Fact]

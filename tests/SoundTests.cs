@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 9: BGM and SE play, stop, pause and fade.
+/// BGM and SE play, stop, pause and fade.
 /// </summary>
 public class SoundTests : GameTest {
 	static SoundManager Sound { get { return SoundManager.Instance; } }

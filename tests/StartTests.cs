@@ -6,7 +6,7 @@ using UnityStandardAssets.ImageEffects;
 using Xunit;
 
 /// <summary>
-/// Job 1: starting, continuing and the saved data.
+/// Starting, continuing and the saved data.
 /// </summary>
 public class StartTests : GameTest {
 	[Fact]
