@@ -37,7 +37,7 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
     bool isReverseRemocon;
 
     // 操作状態
-    int stateMangetHollow;
+    int stateMagnetHollow;
     /// <summary>
     /// 0 means closed, 1 top open, 21 bottom open with the manual still inside, 2 bottom open and
     /// empty.
@@ -971,7 +971,7 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                 break;
             case "MagnetBoxZone":
                 // The magnet box sequence starts again from step 0 each time it is zoomed.
-                stateMangetHollow = 0;
+                stateMagnetHollow = 0;
                 if (DataManager.Instance["SetMagnetHollow"] == 1)
                 {
                     SetSprite(_obj, "magnetbox2");
@@ -1749,38 +1749,38 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                 {
                     // A placed magnet goes through four taps: open, take the T plate if present,
                     // close, remove the magnet.
-                    if (stateMangetHollow == 0)
+                    if (stateMagnetHollow == 0)
                     {
                         SoundManager.Instance.PlaySE(SoundManager.Instance.SE_Open);
                         if (DataManager.Instance["ItemPlateT"] == 0)
                         {
                             SetSprite(magnetBoxZone, "magnetbox3");
-                            stateMangetHollow = 1;
+                            stateMagnetHollow = 1;
                         }
                         else
                         {
                             SetSprite(magnetBoxZone, "magnetbox4");
-                            stateMangetHollow = 2;
+                            stateMagnetHollow = 2;
                         }
                     }
-                    else if (stateMangetHollow == 1)
+                    else if (stateMagnetHollow == 1)
                     {
                         GameManager.Instance.GetItem("ItemPlateT", 5);
                         SetSprite(magnetBoxZone, "magnetbox4");
-                        stateMangetHollow = 2;
+                        stateMagnetHollow = 2;
                     }
-                    else if (stateMangetHollow == 2)
+                    else if (stateMagnetHollow == 2)
                     {
                         SoundManager.Instance.PlaySE(SoundManager.Instance.SE_Close);
                         SetSprite(magnetBoxZone, "magnetbox2");
-                        stateMangetHollow = 3;
+                        stateMagnetHollow = 3;
                     }
-                    else if (stateMangetHollow == 3)
+                    else if (stateMagnetHollow == 3)
                     {
                         SetSprite(magnetBoxZone, "magnetbox1");
                         DataManager.Instance["SetMagnetHollow"] = 0;
                         GameManager.Instance.GetItem("ItemMagnet", 3);
-                        stateMangetHollow = 0;
+                        stateMagnetHollow = 0;
                     }
                 }
                 else if(choiceNo == 3)
@@ -2619,13 +2619,13 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
         GameManager.Instance.completeText.transform.FindChild("Sub").GetComponent<Text>().color = _color;
         GameManager.Instance.completeText.transform.localPosition = new Vector2(0, 80f);
 
-        StartCoroutine(SystemManager.FadeCanvasGrounp(GameManager.Instance.completeText.GetComponent<CanvasGroup>(), 0, 2f, true));
+        StartCoroutine(SystemManager.FadeCanvasGroup(GameManager.Instance.completeText.GetComponent<CanvasGroup>(), 0, 2f, true));
 
         GameManager.Instance.itemBox.SetActive(false);
         
         yield return new WaitForSeconds(2f);
         // The coroutine handle is stored on SystemManager so the fade can be stopped from there.
-        SystemManager.Instance.btnChapterVideoFadeCoroutine = StartCoroutine(SystemManager.FadeCanvasGrounp(GameManager.Instance.btnChapterVideo.GetComponent<CanvasGroup>(), 0, 1, true));
+        SystemManager.Instance.btnChapterVideoFadeCoroutine = StartCoroutine(SystemManager.FadeCanvasGroup(GameManager.Instance.btnChapterVideo.GetComponent<CanvasGroup>(), 0, 1, true));
     }
 
     IEnumerator StartChapter2()
@@ -2652,7 +2652,7 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
         Color _color;
         ColorUtility.TryParseHtmlString("#0ABFF4FF", out _color);
         GameManager.Instance.completeText.transform.FindChild("Sub").GetComponent<Text>().color = _color;
-        StartCoroutine(SystemManager.FadeCanvasGrounp(GameManager.Instance.completeText.GetComponent<CanvasGroup>(), 1.5f, 1, false));
+        StartCoroutine(SystemManager.FadeCanvasGroup(GameManager.Instance.completeText.GetComponent<CanvasGroup>(), 1.5f, 1, false));
         yield return new WaitForSeconds(2f);
         // Fades the black cover out over 0.5 s, showing the stairs view with its buttons.
         StartCoroutine(SystemManager.FadeImage(animView[1].GetComponent<Image>(), Color.black, Color.clear, 0, 0.5f));
@@ -2722,7 +2722,7 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
         yield return new WaitForSeconds(5.4f);
 
         Destroy(_whiteCover);
-        StartCoroutine(SystemManager.FadeCanvasGrounp(resultBtns.GetComponent<CanvasGroup>(), 0, 2f, true));
+        StartCoroutine(SystemManager.FadeCanvasGroup(resultBtns.GetComponent<CanvasGroup>(), 0, 2f, true));
 
         yield return new WaitForSeconds(1f);
         // Menu and hint buttons fade back in after the result buttons, for use on the result

@@ -123,7 +123,7 @@ public class DataManager : SingletonMonoBehaviour<DataManager> {
 		}
 		// Starts the fade to black and waits 1.5 seconds before loading Main, so the scene switch
 		// happens behind the black screen.
-		StartCoroutine (SystemManager.FadeCanvasGrounp (SingletonMonoBehaviour<SystemManager>.Instance.blackScreen.GetComponent<CanvasGroup> (), 0.0f, 1.0f, true));
+		StartCoroutine (SystemManager.FadeCanvasGroup (SingletonMonoBehaviour<SystemManager>.Instance.blackScreen.GetComponent<CanvasGroup> (), 0.0f, 1.0f, true));
 		yield return new WaitForSeconds (1.5f);
 		SceneManager.LoadScene ("Main");
 	}

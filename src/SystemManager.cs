@@ -13,7 +13,7 @@ public class SystemManager : SingletonMonoBehaviour<SystemManager> {
 
 	void Awake () {
 		// シーン読み込み後に暗転を戻す
-		SceneManager.sceneLoaded += (scene, mode) => StartCoroutine (FadeCanvasGrounp (blackScreen.GetComponent<CanvasGroup> (), 0f, 1f, false));
+		SceneManager.sceneLoaded += (scene, mode) => StartCoroutine (FadeCanvasGroup (blackScreen.GetComponent<CanvasGroup> (), 0f, 1f, false));
 	}
 
 	public string StringLocalizeText (string _en, string _jp) {
@@ -36,7 +36,7 @@ public class SystemManager : SingletonMonoBehaviour<SystemManager> {
 	/// <summary>
 	/// フェードインは始めに表示し、フェードアウトは終わりに非表示にする
 	/// </summary>
-	public static IEnumerator FadeCanvasGrounp (CanvasGroup _group, float _delay, float _time, bool _fadeIn) {
+	public static IEnumerator FadeCanvasGroup (CanvasGroup _group, float _delay, float _time, bool _fadeIn) {
 		if (_fadeIn) {
 			_group.alpha = 0f;
 			_group.gameObject.SetActive (true);
