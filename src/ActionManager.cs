@@ -244,23 +244,23 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
         // and 6 give "ItemCore3_11".
         if (GameManager.Instance.item[8] != null)
         {
-            int colCount = DataManager.Instance["ItemCore"];
-            int[] colNum = PlayerPrefsEx.GetIntArray("SetCoreParts");
+            int coreCount = DataManager.Instance["ItemCore"];
+            int[] coreNum = PlayerPrefsEx.GetIntArray("SetCoreParts");
             string picName = string.Empty;
             // Any other count leaves picName empty.
-            switch (colCount)
+            switch (coreCount)
             {
                 case 1:
-                    picName = "ItemCore" + colCount;
+                    picName = "ItemCore" + coreCount;
                     break;
                 case 2:
-                    picName = "ItemCore" + colCount + "_" + colNum[0];
+                    picName = "ItemCore" + coreCount + "_" + coreNum[0];
                     break;
                 case 3:
-                    picName = "ItemCore" + colCount + "_" + (colNum[0] + colNum[1]);
+                    picName = "ItemCore" + coreCount + "_" + (coreNum[0] + coreNum[1]);
                     break;
                 case 4:
-                    picName = "ItemCore" + colCount;
+                    picName = "ItemCore" + coreCount;
                     break;
             }
             SetSprite(GameManager.Instance.item[8].GetComponent<ImageInfo>().image.gameObject, picName);
@@ -869,10 +869,10 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                 int[] colPieces = PlayerPrefsEx.GetIntArray("SetSofaHollows");
                 for (int i = 0; i < pieceHollows.Length; i++)
                 {
-                    int column = colPieces[i];
-                    if (column != 0)
+                    int piece = colPieces[i];
+                    if (piece != 0)
                     {
-                        SetSprite(pieceHollows[i], "plate" + column);
+                        SetSprite(pieceHollows[i], "plate" + piece);
                         pieceHollows[i].GetComponent<Image>().color = Color.white;
                     }
                 }

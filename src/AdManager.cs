@@ -74,9 +74,9 @@ public class AdManager : SingletonMonoBehaviour<AdManager> {
 			// 広告リストが取得できていないけど無限ループは避ける
 			return;
 		} else {// 辞書がある
-			int adam = UnityEngine.Random.Range (1, prevTotal + 1);
+			int randomValue = UnityEngine.Random.Range (1, prevTotal + 1);
 			// If the network that was picked is not ready, the other one is used instead.
-			if (adam <= totalArray [0]) {// UnityAds
+			if (randomValue <= totalArray [0]) {// UnityAds
 				// Unity動画で再生
 				if (Advertisement.IsReady ("rewardedVideo")) {
 					ShowUnityAdsReward ();
@@ -84,7 +84,7 @@ public class AdManager : SingletonMonoBehaviour<AdManager> {
 					// Admobで再生する処理
 					ShowAdMobRewardBasedVideo ();
 				}
-			} else if (adam <= totalArray [1]) {// Admob
+			} else if (randomValue <= totalArray [1]) {// Admob
 				// Admobで再生する処理
 				if (GetComponent<AdMob> ().isLoadedVideo) {
 					ShowAdMobRewardBasedVideo ();
