@@ -390,8 +390,8 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
         {
             // The fourth key is 2 units wider and set at x 279. The other keys step 80 units from
             // x 46.
-            if (i == 3) keyboardKeys[i] = CreateUI("Action", pcFrontZone, "KeyboardKeys", 82, 85, 279, 333, "key" + (int)i);
-            else keyboardKeys[i] = CreateUI("Action", pcFrontZone, "KeyboardKeys", 80, 85, 46 + (int)i * 80, 333, "key" + (int)i);
+            if (i == 3) keyboardKeys[i] = CreateUI("Action", pcFrontZone, "KeyboardKeys", 82, 85, 279, 333, "key" + i);
+            else keyboardKeys[i] = CreateUI("Action", pcFrontZone, "KeyboardKeys", 80, 85, 46 + i * 80, 333, "key" + i);
             // The key number is the digit that Action and Hold append to pcCode.
             keyboardKeys[i].GetComponent<ImageInfo>().number = i;
             keyboardKeys[i].GetComponent<Image>().color = GameManager.Instance.clearColor;
@@ -1151,11 +1151,9 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                 //解除してなければ且つback作っていない or クリア時にはreturn
                 if (DataManager.Instance["StatePC"] == 1 || isOpenPaperfile && DataManager.Instance["StatePC"] != 4)
                 {
-                    int tempNumber = _obj.GetComponent<ImageInfo>().number;
-
                     System.Array.Resize(ref pcCode, pcCode.Length + 1);
                     int j = pcCode.Length;
-                    pcCode[j - 1] = tempNumber;
+                    pcCode[j - 1] = _obj.GetComponent<ImageInfo>().number;
 
                     // Up to 7 digits show as dots. An 8th press clears the buffer, so a wrong
                     // entry is cleared by pressing on.
@@ -1235,11 +1233,9 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                 //解除してなければ且つback作っていない or クリア時にはreturn
                 if (DataManager.Instance["StatePC"] == 1 || isOpenPaperfile && DataManager.Instance["StatePC"] != 4)
                 {
-                    int tempNumber = _obj.GetComponent<ImageInfo>().number;
-
                     System.Array.Resize(ref pcCode, pcCode.Length + 1);
                     int j = pcCode.Length;
-                    pcCode[j - 1] = tempNumber;
+                    pcCode[j - 1] = _obj.GetComponent<ImageInfo>().number;
 
                     if (j <= 7)
                     {
@@ -1887,11 +1883,10 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
             case "Numberbtns":
                 if (DataManager.Instance["SolveBoxPuzzle"] == 0)
                 {
-                    int _btnNo = _obj.GetComponent<ImageInfo>().number;
                     _obj.SetActive(false);
                     SoundManager.Instance.PlaySE(SoundManager.Instance.SE_LegoSwitch);
                     System.Array.Resize(ref boxCode, boxCode.Length + 1);
-                    boxCode[boxCode.Length - 1] = _btnNo;
+                    boxCode[boxCode.Length - 1] = _obj.GetComponent<ImageInfo>().number;
 
                     // The box checks the first three digits against 8, 3, 5 and needs StatePC 4 or
                     // higher. A pressed button is hidden, so each digit can be pressed once per
@@ -2266,10 +2261,8 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
         yield return new WaitForSeconds(2);
         // Resets the right-side view to its stored rect and switches the view to the monitor, so
         // the boot is seen from the front.
-        Vector3 _tempPos = pcRightZone.GetComponent<ImageInfo>().pos;
-        Vector3 _tempSca = pcRightZone.GetComponent<ImageInfo>().scale;
-        pcRightZone.transform.localPosition = _tempPos;
-        pcRightZone.transform.localScale = _tempSca;
+        pcRightZone.transform.localPosition = pcRightZone.GetComponent<ImageInfo>().pos;
+        pcRightZone.transform.localScale = pcRightZone.GetComponent<ImageInfo>().scale;
         pcRightZone.GetComponent<Image>().color = GameManager.Instance.touchColor;
         ActionManager.Instance.ChangeActiveChildren(pcRightZone, false);
         ActionManager.Instance.ChangeActiveChildren(pcFrontZone, true);
