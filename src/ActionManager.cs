@@ -225,24 +225,24 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
         volumeCode = new int[4];
 
         // 空アイテムボックス作成
-        RestoreItem("ItemManual", 1);
+        RestoreItem("ItemManual", Number.Manual);
         // The manual is forced to page 1 art because manualPage has just been reset with the
         // scene.
-        if (GameManager.Instance.item[1] != null)
+        if (GameManager.Instance.item[Number.Manual] != null)
         {
-            SetSprite(GameManager.Instance.item[1].GetComponent<ImageInfo>().image.gameObject, "ItemManual1");
+            SetSprite(GameManager.Instance.item[Number.Manual].GetComponent<ImageInfo>().image.gameObject, "ItemManual1");
         }
-        RestoreItem("ItemScrapPaper", 2);
-        RestoreItem("ItemMagnet", 3);
-        RestoreItem("ItemCord", 4);
-        RestoreItem("ItemPlateT", 5);
-        RestoreItem("ItemPlateH", 6);
-        RestoreItem("ItemPlateX", 7);
-        RestoreItem("ItemCore", 8);
+        RestoreItem("ItemScrapPaper", Number.ScrapPaper);
+        RestoreItem("ItemMagnet", Number.Magnet);
+        RestoreItem("ItemCord", Number.Cord);
+        RestoreItem("ItemPlateT", Number.PlateT);
+        RestoreItem("ItemPlateH", Number.PlateH);
+        RestoreItem("ItemPlateX", Number.PlateX);
+        RestoreItem("ItemCore", Number.Core);
         // The core sprite depends on how many plates are fitted. With 2 parts the name holds the
         // first plate number. With 3 parts it holds the sum of the first two, for example plates 5
         // and 6 give "ItemCore3_11".
-        if (GameManager.Instance.item[8] != null)
+        if (GameManager.Instance.item[Number.Core] != null)
         {
             int coreCount = DataManager.Instance["ItemCore"];
             int[] coreNum = PlayerPrefsEx.GetIntArray("SetCoreParts");
@@ -263,14 +263,14 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                     picName = "ItemCore" + coreCount;
                     break;
             }
-            SetSprite(GameManager.Instance.item[8].GetComponent<ImageInfo>().image.gameObject, picName);
+            SetSprite(GameManager.Instance.item[Number.Core].GetComponent<ImageInfo>().image.gameObject, picName);
         }
-        RestoreItem("ItemKeyKinko", 9);
-        RestoreItem("ItemKeyDoor", 10);
-        RestoreItem("ItemKeyHeri", 11);
-        RestoreItem("ItemRemocon", 12);
-        RestoreItem("ItemBattery", 13);
-        RestoreItem("ItemMusicScore", 14);
+        RestoreItem("ItemKeyKinko", Number.KeyKinko);
+        RestoreItem("ItemKeyDoor", Number.KeyDoor);
+        RestoreItem("ItemKeyHeri", Number.KeyHeri);
+        RestoreItem("ItemRemocon", Number.Remocon);
+        RestoreItem("ItemBattery", Number.Battery);
+        RestoreItem("ItemMusicScore", Number.MusicScore);
 
         // チャプターによって初期化
         switch (DataManager.Instance["PlayingChapter"])
@@ -1173,7 +1173,7 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                                 // used (10).
                                 if (DataManager.Instance["ItemScrapPaper"] != 10)
                                 {
-                                    GameManager.Instance.DestroyItem("ItemScrapPaper", 2);
+                                    GameManager.Instance.DestroyItem("ItemScrapPaper", Number.ScrapPaper);
                                 }
                                 SetSprite(screen, "display1");
                                 SetSprite(pcZone, "pc4");
@@ -1192,7 +1192,7 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                             // match, more digits can be entered until the 8th press resets.
                             if (j == 4 && pcCode[0] == 1 && pcCode[1] == 1 && pcCode[2] == 1 && pcCode[3] == 1)
                             {
-                                GameManager.Instance.DestroyItem("ItemManual", 1);
+                                GameManager.Instance.DestroyItem("ItemManual", Number.Manual);
 
                                 SoundManager.Instance.PlaySE(SoundManager.Instance.SE_PcLock);
                                 SetSprite(paperFile, "2ndpass2");
@@ -1249,7 +1249,7 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                             SoundManager.Instance.PlaySE(SoundManager.Instance.SE_PcLock);
                             if (DataManager.Instance["ItemScrapPaper"] != 10)
                             {
-                                GameManager.Instance.DestroyItem("ItemScrapPaper", 2);
+                                GameManager.Instance.DestroyItem("ItemScrapPaper", Number.ScrapPaper);
                             }
                             SetSprite(screen, "display1");
                             SetSprite(pcZone, "pc4");
@@ -1349,14 +1349,14 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
             case "PowerPort":
                 // Single & evaluates both sides. It gives the same result as && because both sides
                 // are bool.
-                if (choiceNo == 4 & DataManager.Instance["ItemCord"] == 1)
+                if (choiceNo == Number.Cord & DataManager.Instance["ItemCord"] == 1)
                 {
                     SoundManager.Instance.PlaySE(SoundManager.Instance.SE_Button);
                     SetSprite(pcLeftZone, "leftpc2");
                     // Moves the cord to stage 2 (plugged into the PC). The port is destroyed so it
                     // cannot be used twice.
                     DataManager.Instance["ItemCord"] = 2;
-                    GameManager.Instance.UpdateItemImage("ItemCord", 4);
+                    GameManager.Instance.UpdateItemImage("ItemCord", Number.Cord);
                     Destroy(_obj);
                 }
                 break;
@@ -1379,12 +1379,12 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
             case "ConcentPort":
                 // Needs the cord at stage 2, so it must be plugged into the PC before the wall
                 // socket.
-                if (choiceNo == 4 && DataManager.Instance["ItemCord"] == 2)
+                if (choiceNo == Number.Cord && DataManager.Instance["ItemCord"] == 2)
                 {
                     SoundManager.Instance.PlaySE(SoundManager.Instance.SE_Button);
                     // DestroyItem moves the cord to its used state. Load1stRoom and later checks
                     // read ItemCord 10 as connected.
-                    GameManager.Instance.DestroyItem("ItemCord", 4);
+                    GameManager.Instance.DestroyItem("ItemCord", Number.Cord);
                     Destroy(_obj);
                     SetSprite(concentZone, "concent2");
                     SetSprite(north, "north2");
@@ -1438,7 +1438,7 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                     {
                         SetSprite(drawerZone, "drawer22");
                         stateDrawer = 2;
-                        GameManager.Instance.GetItem("ItemManual", 1);
+                        GameManager.Instance.GetItem("ItemManual", Number.Manual);
                     }
                 }
                 else
@@ -1456,7 +1456,7 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                 {
                     Destroy(_obj);
                     SetSprite(poleLightZone, "polelight2");
-                    GameManager.Instance.GetItem("ItemMagnet", 3);
+                    GameManager.Instance.GetItem("ItemMagnet", Number.Magnet);
                 }
                 break;
             case "SofaPaper":
@@ -1464,7 +1464,7 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                 {
                     Destroy(_obj);
                    	SetSprite(sofaZone, "sofa2");
-                    GameManager.Instance.GetItem("ItemScrapPaper", 2);
+                    GameManager.Instance.GetItem("ItemScrapPaper", Number.ScrapPaper);
                 }
                 break;
             case "PieceHollows":
@@ -1477,7 +1477,7 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                     {
                         // Only items 5, 6, 7 and 3 can be placed. Any other selected item leaves
                         // the slot empty.
-                        if (choiceNo == 5 || choiceNo == 6 || choiceNo == 7 || choiceNo == 3)
+                        if (choiceNo == Number.PlateT || choiceNo == Number.PlateH || choiceNo == Number.PlateX || choiceNo == Number.Magnet)
                         {
 							SoundManager.Instance.PlaySE(SoundManager.Instance.SE_Put);
                             _obj.GetComponent<Image>().color = Color.white;
@@ -1485,21 +1485,21 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                             SetSprite(_obj, "plate" + choiceNo);
                             switch (choiceNo)
                             {
-                                case 5:
-                                    GameManager.Instance.DestroyItem("ItemPlateT", 5);
+                                case Number.PlateT:
+                                    GameManager.Instance.DestroyItem("ItemPlateT", Number.PlateT);
                                     break;
-                                case 6:
-                                    GameManager.Instance.DestroyItem("ItemPlateH", 6);
+                                case Number.PlateH:
+                                    GameManager.Instance.DestroyItem("ItemPlateH", Number.PlateH);
                                     break;
-                                case 7:
-                                    GameManager.Instance.DestroyItem("ItemPlateX", 7);
+                                case Number.PlateX:
+                                    GameManager.Instance.DestroyItem("ItemPlateX", Number.PlateX);
                                     break;
-                                case 3:
-                                    GameManager.Instance.DestroyItem("ItemMagnet", 3);
+                                case Number.Magnet:
+                                    GameManager.Instance.DestroyItem("ItemMagnet", Number.Magnet);
                                     break;
                             }
                             // Solved only when slots 0 to 3 hold 5, 6, 7 and 3 in that order.
-                            if (colHollows[0] == 5 && colHollows[1] == 6 && colHollows[2] == 7 && colHollows[3] == 3)
+                            if (colHollows[0] == Number.PlateT && colHollows[1] == Number.PlateH && colHollows[2] == Number.PlateX && colHollows[3] == Number.Magnet)
                             {
                                 SoundManager.Instance.PlaySE(SoundManager.Instance.SE_OpenKey2);
                                 DataManager.Instance["StateSofa"] = 2;
@@ -1514,21 +1514,21 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                         bool isGetItem = true;
                         switch (colHollows[j])
                         {
-                            case 5:
-                                GameManager.Instance.GetItem("ItemPlateT", 5);
+                            case Number.PlateT:
+                                GameManager.Instance.GetItem("ItemPlateT", Number.PlateT);
                                 break;
-                            case 6:
-                                GameManager.Instance.GetItem("ItemPlateH", 6);
+                            case Number.PlateH:
+                                GameManager.Instance.GetItem("ItemPlateH", Number.PlateH);
                                 break;
-                            case 7:
-                                GameManager.Instance.GetItem("ItemPlateX", 7);
+                            case Number.PlateX:
+                                GameManager.Instance.GetItem("ItemPlateX", Number.PlateX);
                                 break;
                             // Once the sofa is solved, the magnet stays in its slot. isGetItem
                             // stops the slot from being cleared.
-                            case 3:
+                            case Number.Magnet:
                                 if (DataManager.Instance["StateSofa"] <= 1)
                                 {
-                                    GameManager.Instance.GetItem("ItemMagnet", 3);
+                                    GameManager.Instance.GetItem("ItemMagnet", Number.Magnet);
                                 }
                                 else
                                 {
@@ -1552,7 +1552,7 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                     {
                         Destroy(_obj);
                         SetSprite(sofaRightBoxZone, "sofa_right2");
-                        GameManager.Instance.GetItem("ItemKeyDoor", 10);
+                        GameManager.Instance.GetItem("ItemKeyDoor", Number.KeyDoor);
                     }
                 }
                 break;
@@ -1562,11 +1562,11 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                 {
                     // The safe opens only with item 9 selected and the key fully assembled (state
                     // 3). The key reaches state 3 through two ItemAction steps.
-                    if(choiceNo == 9 && DataManager.Instance["ItemKeyKinko"] == 3)
+                    if(choiceNo == Number.KeyKinko && DataManager.Instance["ItemKeyKinko"] == 3)
                     {
                         SetSprite(kinkoZone, "kinko2");
                         SoundManager.Instance.PlaySE(SoundManager.Instance.SE_OpenKey1);
-                        GameManager.Instance.DestroyItem("ItemKeyKinko", 9);
+                        GameManager.Instance.DestroyItem("ItemKeyKinko", Number.KeyKinko);
                     }
                     else
                     {
@@ -1576,12 +1576,12 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                 else if (DataManager.Instance["ItemPlateX"] == 0)
                 {
                     SetSprite(kinkoZone, "kinko3");
-                    GameManager.Instance.GetItem("ItemPlateX", 7);
+                    GameManager.Instance.GetItem("ItemPlateX", Number.PlateX);
                 }
                 else if (DataManager.Instance["ItemBattery"] == 0)
                 {
                     SetSprite(kinkoZone, "kinko4");
-                    GameManager.Instance.GetItem("ItemBattery", 13);
+                    GameManager.Instance.GetItem("ItemBattery", Number.Battery);
                     kinkoLock.SetActive(false);
                 }
                 else
@@ -1603,16 +1603,16 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                 if (DataManager.Instance["ItemCord"] == 0)
                 {
                     Destroy(_obj);
-                    GameManager.Instance.GetItem("ItemCord", 4);
+                    GameManager.Instance.GetItem("ItemCord", Number.Cord);
                 }
                 break;
             //キンコーの電源ポート
             case "KinkoPort":
                 // Needs the core with all 4 parts (ItemCore 4) and the window already opened.
-                if ((choiceNo == 8) && DataManager.Instance["ItemCore"] == 4 && DataManager.Instance["SolveVolumePuzzle"] == 1)
+                if ((choiceNo == Number.Core) && DataManager.Instance["ItemCore"] == 4 && DataManager.Instance["SolveVolumePuzzle"] == 1)
                 {
                     SoundManager.Instance.PlaySE(SoundManager.Instance.SE_BookDown);
-                    GameManager.Instance.DestroyItem("ItemCore", 8);
+                    GameManager.Instance.DestroyItem("ItemCore", Number.Core);
                     img_kinkoZone.GetComponent<Image>().color = Color.white;
                     SetSprite(kinkoPortZone, "kinkoport4");
                     SetSprite(kinkoZone, "kinko5");
@@ -1621,20 +1621,20 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                     if (DataManager.Instance["ItemRemocon"] == 2)
                     {
                         DataManager.Instance["ItemRemocon"] = 3;
-                        GameManager.Instance.UpdateItemImage("ItemRemocon", 12);
+                        GameManager.Instance.UpdateItemImage("ItemRemocon", Number.Remocon);
                     }
                     StartCoroutine(SystemManager.DelayChangeImage(kinkoPortZone, "kinkoport4-2", 0.8f));
                 }
-                else if ((choiceNo == 12) && DataManager.Instance["ItemCore"] == 10 && DataManager.Instance["ItemRemocon"] >= 2)
+                else if ((choiceNo == Number.Remocon) && DataManager.Instance["ItemCore"] == 10 && DataManager.Instance["ItemRemocon"] >= 2)
                 {
-                    GameManager.Instance.DestroyItem("ItemRemocon", 12);
+                    GameManager.Instance.DestroyItem("ItemRemocon", Number.Remocon);
                     SoundManager.Instance.PlayStopSE(SoundManager.Instance.SE_Heri1, true);
                     SetSprite(kinkoPortZone, "kinkoport5");
                     StartCoroutine(MoveHericopter());
                 }
                 else if (DataManager.Instance["ItemRemocon"] == 10 && DataManager.Instance["ItemKeyHeri"] == 0)
                 {
-                    GameManager.Instance.GetItem("ItemKeyHeri", 11);
+                    GameManager.Instance.GetItem("ItemKeyHeri", Number.KeyHeri);
                     Destroy (img_kinkoZone);
                     SetSprite(kinkoPortZone, "kinkoport3");
                     SetSprite(kinkoZone, "kinko1");
@@ -1673,11 +1673,11 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
             case "DoorLock":
                 // Unlocking uses up the key item. Load1stRoom then shows the unlocked door from
                 // ItemKeyDoor 10.
-                if (DataManager.Instance["ItemKeyDoor"] != 10 && choiceNo == 10)
+                if (DataManager.Instance["ItemKeyDoor"] != 10 && choiceNo == Number.KeyDoor)
                 {
                     SetSprite(doorLockZone, "doorlock2");
                     SoundManager.Instance.PlaySE(SoundManager.Instance.SE_OpenKey1);
-                    GameManager.Instance.DestroyItem("ItemKeyDoor", 10);
+                    GameManager.Instance.DestroyItem("ItemKeyDoor", Number.KeyDoor);
                     SetSprite(doorZone, "door2");
                     SetSprite(south, "south2");
                 }
@@ -1686,7 +1686,7 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
             case "BookBoxHollow":
                 if (isSolveBookPuzzle && DataManager.Instance["ItemPlateH"] == 0)
                 {
-                    GameManager.Instance.GetItem("ItemPlateH", 6);
+                    GameManager.Instance.GetItem("ItemPlateH", Number.PlateH);
                     SetSprite(bookBoxZone, "bookbox3");
                     // Clears the books, backdrop and hollow, so the puzzle cannot be used again
                     // after the plate is taken.
@@ -1761,7 +1761,7 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                     }
                     else if (stateMagnetHollow == 1)
                     {
-                        GameManager.Instance.GetItem("ItemPlateT", 5);
+                        GameManager.Instance.GetItem("ItemPlateT", Number.PlateT);
                         SetSprite(magnetBoxZone, "magnetbox4");
                         stateMagnetHollow = 2;
                     }
@@ -1775,16 +1775,16 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                     {
                         SetSprite(magnetBoxZone, "magnetbox1");
                         DataManager.Instance["SetMagnetHollow"] = 0;
-                        GameManager.Instance.GetItem("ItemMagnet", 3);
+                        GameManager.Instance.GetItem("ItemMagnet", Number.Magnet);
                         stateMagnetHollow = 0;
                     }
                 }
-                else if(choiceNo == 3)
+                else if(choiceNo == Number.Magnet)
                 {
                     SoundManager.Instance.PlaySE(SoundManager.Instance.SE_Button);
                     SetSprite(magnetBoxZone, "magnetbox2");
                     DataManager.Instance["SetMagnetHollow"] = 1;
-                    GameManager.Instance.DestroyItem("ItemMagnet", 3);
+                    GameManager.Instance.DestroyItem("ItemMagnet", Number.Magnet);
                 }
                 break;
             //ピアノ鍵盤
@@ -1838,7 +1838,7 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                 {
                     Destroy(_obj);
                     SetSprite(sofaZone, "sofa2");
-                    GameManager.Instance.GetItem("ItemKeyKinko", 9);
+                    GameManager.Instance.GetItem("ItemKeyKinko", Number.KeyKinko);
                     SetSprite(pianoZone, "piano3");
                     SetSprite(west, "west3");
                 }
@@ -1847,7 +1847,7 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
             case "Remocon":
                 if (DataManager.Instance["ItemRemocon"] == 0)
                 {
-                    GameManager.Instance.GetItem("ItemRemocon", 12);
+                    GameManager.Instance.GetItem("ItemRemocon", Number.Remocon);
                     Destroy(_obj);
                     SetSprite(underCockpitZone, "underheri2");
                     Destroy(img_underCockpitZone);
@@ -1868,7 +1868,7 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                         else
                         {
                             SetSprite(btnBoxZone, "box4");
-                            GameManager.Instance.GetItem("ItemCore", 8);
+                            GameManager.Instance.GetItem("ItemCore", Number.Core);
                         }
                     }
                     else if (!isOpenBox)
@@ -1894,7 +1894,7 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                     if (boxCode.Length >= 3 && boxCode[0] == 8 && boxCode[1] == 3 && boxCode[2] == 5 && DataManager.Instance["StatePC"] >= 4)
                     {
                         DataManager.Instance["SolveBoxPuzzle"] = 1;
-                        GameManager.Instance.DestroyItem("ItemMusicScore", 14);
+                        GameManager.Instance.DestroyItem("ItemMusicScore", Number.MusicScore);
                         SoundManager.Instance.PlaySE(SoundManager.Instance.SE_OpenKey1);
                         for (int i = 0; i < numberbtns.Length; i++)
                         {
@@ -1936,14 +1936,14 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
             case "HeriPaper":
                 if (DataManager.Instance["ItemMusicScore"] == 0)
                 {
-                    GameManager.Instance.GetItem("ItemMusicScore", 14);
+                    GameManager.Instance.GetItem("ItemMusicScore", Number.MusicScore);
                     Destroy(_obj);
                 }
                 break;
             //コクピットの鍵穴
             case "ControlPanelLock":
                 // Needs the heli key item selected and fully prepared (state 2).
-                if ((choiceNo == 11) && DataManager.Instance["ItemKeyHeri"] == 2)
+                if ((choiceNo == Number.KeyHeri) && DataManager.Instance["ItemKeyHeri"] == 2)
                 {
                     StartCoroutine(LightOn());
                 }
@@ -1986,8 +1986,8 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                 SoundManager.Instance.PlaySE(SoundManager.Instance.SE_Button);
                 // Item slot 13 must exist here. This object is created only from the battery's
                 // ItemZoom.
-                SetSprite(GameManager.Instance.item[13].GetComponent<ImageInfo>().image.gameObject, "ItemBattery2");
-                StartCoroutine(SystemManager.DelayChangeImage(GameManager.Instance.item[13].GetComponent<ImageInfo>().image.gameObject, "ItemBattery1", 0.5f));
+                SetSprite(GameManager.Instance.item[Number.Battery].GetComponent<ImageInfo>().image.gameObject, "ItemBattery2");
+                StartCoroutine(SystemManager.DelayChangeImage(GameManager.Instance.item[Number.Battery].GetComponent<ImageInfo>().image.gameObject, "ItemBattery1", 0.5f));
                 // The first battery tap opens the sofa's left box (StateSofa 1). Later taps only
                 // flash the battery.
                 if (DataManager.Instance["StateSofa"] == 0)
@@ -2025,13 +2025,13 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
         switch (_itemNumber)
         {
             //説明書
-            case 1:
+            case Number.Manual:
                 manualPage = 1;
-                SetSprite(GameManager.Instance.item[1].GetComponent<ImageInfo>().image.gameObject, "ItemManual" + manualPage);
+                SetSprite(GameManager.Instance.item[Number.Manual].GetComponent<ImageInfo>().image.gameObject, "ItemManual" + manualPage);
                 break;
 
             //電池
-            case 13:
+            case Number.Battery:
                 // Created once per session and kept for later zooms of the battery.
                 if(touchItemBattery == null)
                 {
@@ -2060,7 +2060,7 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
         switch (_itemNumber)
         {
             //説明書
-            case 1:
+            case Number.Manual:
                 // The flick direction is reversed for manual pages.
                 FlipManual(!_next);
                 break;
@@ -2073,48 +2073,48 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
         switch (_itemNo)
         {
             //説明書
-            case 1:
+            case Number.Manual:
                 // Using the scrap paper on manual page 5 marks the manual as 2 and uses up the
                 // paper. The page then turns with FlipManual(true), which stays on 5 because of
                 // the clamp.
-                if (manualPage == 5 && choiceNo == 2)
+                if (manualPage == 5 && choiceNo == Number.ScrapPaper)
                 {
                     SoundManager.Instance.PlaySE(SoundManager.Instance.SE_Get);
                     DataManager.Instance["ItemManual"] = 2;
-                    GameManager.Instance.DestroyItem("ItemScrapPaper", 2);
-                    SetSprite(GameManager.Instance.item[1].GetComponent<ImageInfo>().image.gameObject, "ItemManual5_ON");
+                    GameManager.Instance.DestroyItem("ItemScrapPaper", Number.ScrapPaper);
+                    SetSprite(GameManager.Instance.item[Number.Manual].GetComponent<ImageInfo>().image.gameObject, "ItemManual5_ON");
                 }
                 FlipManual(true);
                 break;
             //鍵
-            case 9:
+            case Number.KeyKinko:
                 // Each use advances the safe key one stage, 1 to 2 to 3. At 3 it is ready for the
                 // safe.
                 if (DataManager.Instance["ItemKeyKinko"] == 1)
                 {
-                    SetSprite(GameManager.Instance.item[9], "itemkeykinko2");
+                    SetSprite(GameManager.Instance.item[Number.KeyKinko], "itemkeykinko2");
                     DataManager.Instance["ItemKeyKinko"] = 2;
-                    GameManager.Instance.UpdateItemImage("ItemKeyKinko", 9);
+                    GameManager.Instance.UpdateItemImage("ItemKeyKinko", Number.KeyKinko);
                 }
                 else if (DataManager.Instance["ItemKeyKinko"] == 2)
                 {
-                    SetSprite(GameManager.Instance.item[9], "itemkeykinko3");
+                    SetSprite(GameManager.Instance.item[Number.KeyKinko], "itemkeykinko3");
                     SoundManager.Instance.PlaySE(SoundManager.Instance.SE_Get);
                     DataManager.Instance["ItemKeyKinko"] = 3;
-                    GameManager.Instance.UpdateItemImage("ItemKeyKinko", 9);
+                    GameManager.Instance.UpdateItemImage("ItemKeyKinko", Number.KeyKinko);
                 }
                 break;
             //鍵２
-            case 11:
+            case Number.KeyHeri:
                 if (DataManager.Instance["ItemKeyHeri"] == 1)
                 {
                     SoundManager.Instance.PlaySE(SoundManager.Instance.SE_Get);
                     DataManager.Instance["ItemKeyHeri"] = 2;
-                    GameManager.Instance.UpdateItemImage("ItemKeyHeri", 11);
+                    GameManager.Instance.UpdateItemImage("ItemKeyHeri", Number.KeyHeri);
                 }
                 break;
             //リモコン
-            case 12:
+            case Number.Remocon:
                 // With the remote at stage 1, a tap flips it over, and using the battery on its
                 // back inserts it. Stage 3 is chosen if the core is already installed, otherwise
                 // 2.
@@ -2122,7 +2122,7 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                 {
                     if (isReverseRemocon)
                     {
-                        if(choiceNo == 13)
+                        if(choiceNo == Number.Battery)
                         {
                             if(DataManager.Instance["ItemCore"] == 10)
                             {
@@ -2132,21 +2132,21 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                             {
                                 DataManager.Instance["ItemRemocon"] = 2;
                             }
-                            SetSprite(GameManager.Instance.item[12].GetComponent<ImageInfo>().image.gameObject, "ItemRemoconBack2");
+                            SetSprite(GameManager.Instance.item[Number.Remocon].GetComponent<ImageInfo>().image.gameObject, "ItemRemoconBack2");
 
                             SoundManager.Instance.PlaySE(SoundManager.Instance.SE_Put);
-                            GameManager.Instance.DestroyItem("ItemBattery", 13);
+                            GameManager.Instance.DestroyItem("ItemBattery", Number.Battery);
                         }
                         else
                         {
-                            SetSprite(GameManager.Instance.item[12].GetComponent<ImageInfo>().image.gameObject, "ItemRemocon1");
+                            SetSprite(GameManager.Instance.item[Number.Remocon].GetComponent<ImageInfo>().image.gameObject, "ItemRemocon1");
                             isReverseRemocon = false;
                         }
                     }
                     else
                     {
                         isReverseRemocon = true;
-                        SetSprite(GameManager.Instance.item[12].GetComponent<ImageInfo>().image.gameObject, "ItemRemoconBack1");
+                        SetSprite(GameManager.Instance.item[Number.Remocon].GetComponent<ImageInfo>().image.gameObject, "ItemRemoconBack1");
                     }
                 }
                 else 
@@ -2155,28 +2155,28 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                     {
                         if(DataManager.Instance["ItemCore"] == 10)
                         {
-                            SetSprite(GameManager.Instance.item[12].GetComponent<ImageInfo>().image.gameObject, "ItemRemocon3");
+                            SetSprite(GameManager.Instance.item[Number.Remocon].GetComponent<ImageInfo>().image.gameObject, "ItemRemocon3");
                         }
                         else
                         {
-                            SetSprite(GameManager.Instance.item[12].GetComponent<ImageInfo>().image.gameObject, "ItemRemocon2");
+                            SetSprite(GameManager.Instance.item[Number.Remocon].GetComponent<ImageInfo>().image.gameObject, "ItemRemocon2");
                         }
                         isReverseRemocon = false;
                     }
                 }
                 break;
             //楽譜
-            case 14:
+            case Number.MusicScore:
                 SoundManager.Instance.PlaySE(SoundManager.Instance.SE_Paper);
                 // Toggles the sheet music between states 1 and 2 on each use.
                 DataManager.Instance["ItemMusicScore"] = DataManager.Instance["ItemMusicScore"] == 1 ? 2 : 1;
-                GameManager.Instance.UpdateItemImage("ItemMusicScore", 14);
+                GameManager.Instance.UpdateItemImage("ItemMusicScore", Number.MusicScore);
                 break;
             //コアパーツ
-            case 8:
+            case Number.Core:
                 // Each plate fitted raises ItemCore by one, from 1 up to 4. The plate number goes
                 // into SetCoreParts at index count minus 2, so the first plate lands in index 0.
-                if(choiceNo == 5 || choiceNo == 6 || choiceNo == 7)
+                if(choiceNo == Number.PlateT || choiceNo == Number.PlateH || choiceNo == Number.PlateX)
                 {
                     SoundManager.Instance.PlaySE(SoundManager.Instance.SE_Get);
                     
@@ -2200,18 +2200,18 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                     }
                     Debug.Log(picName);
                     
-                    SetSprite(GameManager.Instance.item[8].GetComponent<ImageInfo>().image.gameObject, picName);
+                    SetSprite(GameManager.Instance.item[Number.Core].GetComponent<ImageInfo>().image.gameObject, picName);
 
                     switch (choiceNo)
                     {
-                        case 5:
-                            GameManager.Instance.DestroyItem("ItemPlateT", 5);
+                        case Number.PlateT:
+                            GameManager.Instance.DestroyItem("ItemPlateT", Number.PlateT);
                             break;
-                        case 6:
-                            GameManager.Instance.DestroyItem("ItemPlateH", 6);
+                        case Number.PlateH:
+                            GameManager.Instance.DestroyItem("ItemPlateH", Number.PlateH);
                             break;
-                        case 7:
-                            GameManager.Instance.DestroyItem("ItemPlateX", 7);
+                        case Number.PlateX:
+                            GameManager.Instance.DestroyItem("ItemPlateX", Number.PlateX);
                             break;
                     }
                 }
@@ -2246,7 +2246,7 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
                 {
                     extension = manualPage + "_" + PlayerPrefs.GetString("Language");
                 }
-                SetSprite(GameManager.Instance.item[1].GetComponent<ImageInfo>().image.gameObject, "ItemManual" + extension);
+                SetSprite(GameManager.Instance.item[Number.Manual].GetComponent<ImageInfo>().image.gameObject, "ItemManual" + extension);
             }
         }
     }
@@ -2518,7 +2518,7 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
         Destroy(controlPanelLock);
         isStartEngine = true;
         // Hides the used heli key from the item box. Its saved state is left unchanged.
-        GameManager.Instance.item[11].SetActive(false);
+        GameManager.Instance.item[Number.KeyHeri].SetActive(false);
         SoundManager.Instance.PlaySE(SoundManager.Instance.SE_OpenKey1);
         SetSprite(controlPanelRightZone, "cockpit_right2");
         yield return new WaitForSeconds(1f);

@@ -100,7 +100,7 @@ public class DataManager : SingletonMonoBehaviour<DataManager> {
 			SingletonMonoBehaviour<DataManager>.Instance ["ItemScrapPaper"] = 10;
 			// Written before the fallback block below, so the HasKey check there finds it and
 			// keeps these values rather than resetting them to zeros.
-			PlayerPrefsEx.SetIntArray("SetSofaHollows", new int[]{ 5, 6, 7, 3, });
+			PlayerPrefsEx.SetIntArray("SetSofaHollows", new int[]{ Number.PlateT, Number.PlateH, Number.PlateX, Number.Magnet, });
 			SingletonMonoBehaviour<DataManager>.Instance ["SetMagnetHollow"] = 0;
 			SingletonMonoBehaviour<DataManager>.Instance ["SolvePianoPuzzle"] = 1;
 			SingletonMonoBehaviour<DataManager>.Instance ["SolveVolumePuzzle"] = 0;
