@@ -2396,7 +2396,7 @@ public class ActionManager : SingletonMonoBehaviour<ActionManager>
         animView[1].SetActive(true);
         GameObject img_windowLeft, img_windowRight;
         img_windowLeft = CreateUI("Image", animView[0], "img_windowLeft", 149, 91, 86, 185, "window_left");
-        img_windowRight = CreateUI("Image", animView[0], "img_windowLeft", 149, 91, 235, 185, "window_right");
+        img_windowRight = CreateUI("Image", animView[0], "img_windowRight", 149, 91, 235, 185, "window_right");
         img_windowLeft.SetActive(true);
         img_windowRight.SetActive(true);
         yield return new WaitForSeconds(2f);
